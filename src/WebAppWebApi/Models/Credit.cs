@@ -1,0 +1,42 @@
+using System;
+
+namespace WebAppWebApi.Models
+{
+    /// <summary>
+    /// Credit is a class that defines credit model properties.
+    /// </summary>
+    public class Credit
+    {
+        public Credit()
+        {
+
+        }
+
+        public Credit(string description)
+        {
+            Description = description;
+            DateCreated = DateTime.Now;
+            DateUpdated = DateCreated;
+        }
+
+        public Credit(int id, string description)
+        {
+            Id = id;
+            Description = description;
+            DateUpdated = DateCreated;
+        }
+
+        public Credit(int id, string description, DateTime created, DateTime update)
+        {
+            Id = id;
+            Description = description;
+            DateCreated = created;
+            DateUpdated = update;
+        }
+
+        public int Id { get; set; }
+        public string Description { get; set; }
+        public DateTime DateCreated { get; set; }
+        public DateTime DateUpdated { get; set; }
+    }
+}

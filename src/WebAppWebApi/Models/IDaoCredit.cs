@@ -1,0 +1,8 @@
+using MySql.Data.MySqlClient;
+
+namespace WebAppWebApi.Models
+{
+    public interface IDaoCredit : IDao<Credit>
+    {
+    }
+}
