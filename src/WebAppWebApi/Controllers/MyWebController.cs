@@ -51,6 +51,7 @@ namespace WebAppWebApi.Controllers
         [Route("my/{id}/edit")]
         public async Task<HttpResponseMessage> Put(int id, [FromBody]Credit value)
         {
+            value.Id = id;
             await DaoCredit.UpdateAsync(value);
             return Request.CreateResponse(HttpStatusCode.OK, value);;
         }

@@ -5,7 +5,7 @@ namespace WebAppWebApi.Models
     public class Connection : IConnection
     {
         private MySqlConnection _con;
-        private string _connString = "server=db.example;database=credit_db;uid=YOUR_DB_USER;pwd=YOUR_DB_PASSWORD";
+        private string _connString = System.Configuration.ConfigurationManager.ConnectionStrings["CreditDb"].ConnectionString;
 
         public Connection()
         {
