@@ -12,7 +12,7 @@ using System.Web.Http.Cors;
 
 namespace System.Web.Http.Cors
 {
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method, AllowMultiple = false)]
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
     public class EnableCorsAttribute : Attribute
     {
         public EnableCorsAttribute(string origins, string headers, string methods)
