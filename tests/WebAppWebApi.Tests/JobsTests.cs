@@ -70,6 +70,11 @@ namespace WebAppWebApi.Tests
 
             Assert.True((int)created["Id"] > 0);
             Assert.Equal("Car loan", (string)created["Description"]);
+
+            JToken undated = await Send(HttpMethod.Post, "my", new { Description = "Van loan" });
+            JToken stored = await Send(HttpMethod.Get, "my/" + (int)undated["Id"]);
+            Assert.Equal(DateTime.Today, (DateTime)stored["DateCreated"]);
+            Assert.Equal(DateTime.Today, (DateTime)stored["DateUpdated"]);
         }
 
         [Fact]
@@ -83,6 +88,11 @@ namespace WebAppWebApi.Tests
             JToken credit = await Send(HttpMethod.Get, "my/" + id);
             Assert.Equal("Boat loan 2", (string)credit["Description"]);
             Assert.Equal(new DateTime(2026, 12, 9), (DateTime)credit["DateUpdated"]);
+
+            await Send(HttpMethod.Put, "my/" + id + "/edit", new { Description = "Boat loan 3" });
+            credit = await Send(HttpMethod.Get, "my/" + id);
+            Assert.Equal(new DateTime(2026, 12, 1), (DateTime)credit["DateCreated"]);
+            Assert.Equal(DateTime.Today, (DateTime)credit["DateUpdated"]);
         }
 
         [Fact]

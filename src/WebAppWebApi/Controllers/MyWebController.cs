@@ -42,6 +42,8 @@ namespace WebAppWebApi.Controllers
         [Route("my")]
         public async Task<HttpResponseMessage> Post([FromBody]Credit value)
         {
+            if (value.DateCreated == default(DateTime)) value.DateCreated = DateTime.Now;
+            if (value.DateUpdated == default(DateTime)) value.DateUpdated = value.DateCreated;
             await DaoCredit.CreateAsync(value);
             return Request.CreateResponse(HttpStatusCode.OK, value);
         }
@@ -52,6 +54,7 @@ namespace WebAppWebApi.Controllers
         public async Task<HttpResponseMessage> Put(int id, [FromBody]Credit value)
         {
             value.Id = id;
+            if (value.DateUpdated == default(DateTime)) value.DateUpdated = DateTime.Now;
             await DaoCredit.UpdateAsync(value);
             return Request.CreateResponse(HttpStatusCode.OK, value);;
         }

@@ -197,12 +197,12 @@ namespace WebAppWebApi.Models
             {
                 command.CommandType = System.Data.CommandType.Text;
                 command.CommandText = "UPDATE credit SET description=@description," +
-                                                        "date_created=@date_created," +
+                                                        "date_created=IFNULL(@date_created, date_created)," +
                                                         "date_updated=@date_updated "+
                                                         "WHERE id=@id";
 
                 command.Parameters.Add("@description", MySqlDbType.VarChar, 50).Value = model.Description;
-                command.Parameters.Add("@date_created", MySqlDbType.Date).Value = model.DateCreated;
+                command.Parameters.Add("@date_created", MySqlDbType.Date).Value = model.DateCreated == default(DateTime) ? (object)DBNull.Value : model.DateCreated;
                 command.Parameters.Add("@date_updated", MySqlDbType.Date).Value = model.DateUpdated;
                 command.Parameters.Add("@id", MySqlDbType.Int32).Value = model.Id;
 
@@ -219,12 +219,12 @@ namespace WebAppWebApi.Models
             {
                 command.CommandType = System.Data.CommandType.Text;
                 command.CommandText = "UPDATE credit SET description=@description," +
-                                                        "date_created=@date_created," +
+                                                        "date_created=IFNULL(@date_created, date_created)," +
                                                         "date_updated=@date_updated " +
                                                         "WHERE id=@id";
 
                 command.Parameters.Add("@description", MySqlDbType.VarChar, 50).Value = model.Description;
-                command.Parameters.Add("@date_created", MySqlDbType.Date).Value = model.DateCreated;
+                command.Parameters.Add("@date_created", MySqlDbType.Date).Value = model.DateCreated == default(DateTime) ? (object)DBNull.Value : model.DateCreated;
                 command.Parameters.Add("@date_updated", MySqlDbType.Date).Value = model.DateUpdated;
                 command.Parameters.Add("@id", MySqlDbType.Int32).Value = model.Id;
 
