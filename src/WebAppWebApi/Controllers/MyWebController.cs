@@ -64,8 +64,8 @@ namespace WebAppWebApi.Controllers
         [Route("my/{id}/delete")]
         public async Task<HttpResponseMessage> Delete(int id)
         {
-            bool flag = await DaoCredit.DeleteAsync(id);
-            return Request.CreateResponse(HttpStatusCode.OK, new { delete = flag });
+            bool deleted = await DaoCredit.DeleteAsync(id);
+            return Request.CreateResponse(HttpStatusCode.OK, new { delete = deleted });
         }
     }
 }

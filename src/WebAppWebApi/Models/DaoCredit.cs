@@ -110,33 +110,33 @@ namespace WebAppWebApi.Models
         //Eliminar credito.
         public bool Delete(params object[] keys)
         {
-            bool flag = false;
+            bool deleted = false;
 
             using (var command = _connection.CreateCommand())
             {
                 command.CommandText = "DELETE FROM credit WHERE id=@id";
                 command.Parameters.Add("@id", MySqlDbType.Int32).Value = keys[0];
 
-                flag = command.ExecuteNonQuery() > 0;
+                deleted = command.ExecuteNonQuery() > 0;
             }
 
-            return flag;
+            return deleted;
         }
 
         //Eliminar credito de forma asincrona.
         public async Task<bool> DeleteAsync(params object[] keys)
         {
-            bool flag = false;
+            bool deleted = false;
 
             using (var command = _connection.CreateCommand())
             {
                 command.CommandText = "DELETE FROM credit WHERE id=@id";
                 command.Parameters.Add("@id", MySqlDbType.Int32).Value = keys[0];
 
-                flag = await command.ExecuteNonQueryAsync() > 0;
+                deleted = await command.ExecuteNonQueryAsync() > 0;
             }
 
-            return flag;
+            return deleted;
         }
 
         public void Dispose()
