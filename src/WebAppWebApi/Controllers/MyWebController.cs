@@ -10,7 +10,7 @@ using WebAppWebApi.Models;
 
 namespace WebAppWebApi.Controllers
 {
-    [EnableCorsAttribute("*", "*", "*")]
+    [EnableCors("*", "*", "*")]
     [RoutePrefix("api/v1")]
     public class MyWebController : ApiController
     {
@@ -56,7 +56,7 @@ namespace WebAppWebApi.Controllers
             value.Id = id;
             if (value.DateUpdated == default(DateTime)) value.DateUpdated = DateTime.Now;
             await DaoCredit.UpdateAsync(value);
-            return Request.CreateResponse(HttpStatusCode.OK, value);;
+            return Request.CreateResponse(HttpStatusCode.OK, value);
         }
 
         // DELETE api/v1/my/{id}/delete
