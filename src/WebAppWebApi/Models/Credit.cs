@@ -26,12 +26,12 @@ namespace WebAppWebApi.Models
             DateUpdated = DateCreated;
         }
 
-        public Credit(int id, string description, DateTime created, DateTime update)
+        public Credit(int id, string description, DateTime created, DateTime updated)
         {
             Id = id;
             Description = description;
             DateCreated = created;
-            DateUpdated = update;
+            DateUpdated = updated;
         }
 
         public int Id { get; set; }
