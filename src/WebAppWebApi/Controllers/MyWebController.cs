@@ -42,8 +42,14 @@ namespace WebAppWebApi.Controllers
         [Route("my")]
         public async Task<HttpResponseMessage> Post([FromBody]Credit value)
         {
-            if (value.DateCreated == default(DateTime)) value.DateCreated = DateTime.Now;
-            if (value.DateUpdated == default(DateTime)) value.DateUpdated = value.DateCreated;
+            if (value.DateCreated == default(DateTime))
+            {
+                value.DateCreated = DateTime.Now;
+            }
+            if (value.DateUpdated == default(DateTime))
+            {
+                value.DateUpdated = value.DateCreated;
+            }
             await DaoCredit.CreateAsync(value);
             return Request.CreateResponse(HttpStatusCode.OK, value);
         }
@@ -54,7 +60,10 @@ namespace WebAppWebApi.Controllers
         public async Task<HttpResponseMessage> Put(int id, [FromBody]Credit value)
         {
             value.Id = id;
-            if (value.DateUpdated == default(DateTime)) value.DateUpdated = DateTime.Now;
+            if (value.DateUpdated == default(DateTime))
+            {
+                value.DateUpdated = DateTime.Now;
+            }
             await DaoCredit.UpdateAsync(value);
             return Request.CreateResponse(HttpStatusCode.OK, value);
         }
